@@ -91,6 +91,7 @@ public class Literals : MonoBehaviour {
     public static string TwoPlayerNetwork = "TwoPlayerNetwork";
 
     public static string StartGameOnPurchaseSuccess = "StartGameOnPurchaseSuccess";
+    public static string PurchaseRefused = "Purchase refused: ";
 
     /// <summary>
     /// Game modes; the OnePlayer, TwoPlayer and TwoPlayerNetwork strings above name the same three

@@ -67,9 +67,7 @@ public class MoveGUITextureGamepad : MonoBehaviour
 		{
 			stickDidGoNull = true;
 		}
-		// Pushing the stick left counts like pressing D-pad right, and right like D-pad left, so
-		// the stick steps in the opposite direction to the D-pad.
-		if (OuyaInputManager.GetButtonDown(OuyaSDK.KeyEnum.BUTTON_DPAD_RIGHT, OuyaSDK.OuyaPlayer.player1) || stickLeft)
+		if (OuyaInputManager.GetButtonDown(OuyaSDK.KeyEnum.BUTTON_DPAD_RIGHT, OuyaSDK.OuyaPlayer.player1) || stickRight)
 		{
 			++currentObject;
 			// Wraps to 0 past the end. With an empty array the index below is out of range.
@@ -78,7 +76,7 @@ public class MoveGUITextureGamepad : MonoBehaviour
 				currentObject = 0;
 			}
 		}
-		if (OuyaInputManager.GetButtonDown(OuyaSDK.KeyEnum.BUTTON_DPAD_LEFT, OuyaSDK.OuyaPlayer.player1) || stickRight)
+		if (OuyaInputManager.GetButtonDown(OuyaSDK.KeyEnum.BUTTON_DPAD_LEFT, OuyaSDK.OuyaPlayer.player1) || stickLeft)
 		{
 			--currentObject;
 			if (currentObject < 0)
