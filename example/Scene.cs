@@ -101,6 +101,7 @@ public static class Scene
 	{
 		GameObject l_character = Prefab(a_name);
 		l_character.tag = a_tag;
+		l_character.AddComponent<JoystickToEvents>();
 		LocomotionPlayer l_player = l_character.AddComponent<LocomotionPlayer>();
 		MainCharacterManager l_manager = (MainCharacterManager)l_character.AddComponent(Literals.AICharacter == a_tag ? typeof(AICharacterManager) : typeof(MainCharacterManager));
 		l_manager.thePickedUpSound = a_sounds[0];
@@ -291,15 +292,15 @@ public static class Scene
 		PinTo l_pin = l_tray.AddComponent<PinTo>();
 		l_pin.relativePinPosition = new Vector2(0.9f, 0.1f);
 		l_pin.theAnchor = l_anchor;
+		GamepadHighlight l_highlight = l_tray.AddComponent<GamepadHighlight>();
+		l_highlight.objectsToHighlight = new GameObject[] { l_help, l_power, l_musicIcon, l_soundIcon, l_splitIcon, l_brainIcon, l_charactersIcon };
+		l_highlight.highlight = Make("Highlight", l_start).transform;
+		l_highlight.offset = new Vector3(0, 0, -0.1f);
 		SlideAnchor l_slide = l_tray.AddComponent<SlideAnchor>();
 		l_slide.activator = l_gear.transform;
 		l_slide.messageOnOpen = Literals.IconTrayOpen;
 		l_slide.messageWillClose = Literals.IconTrayWillClose;
 		l_slide.messageOnClose = Literals.IconTrayClose;
-		GamepadHighlight l_highlight = l_tray.AddComponent<GamepadHighlight>();
-		l_highlight.objectsToHighlight = new GameObject[] { l_help, l_power, l_musicIcon, l_soundIcon, l_splitIcon, l_brainIcon, l_charactersIcon };
-		l_highlight.highlight = Make("Highlight", l_start).transform;
-		l_highlight.offset = new Vector3(0, 0, -0.1f);
 
 		// Help, quit and corner sheets
 		GameObject l_sheets = Make("Sheets", l_hudCamera, 0, 0, 20);

@@ -60,24 +60,40 @@ public class iTween : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A new tween of a kind replaces the one of that kind running on the object.
+	/// A new tween of a kind replaces the one of that kind running on the object, unless it asks for
+	/// the very same: then the running one goes on.
 	/// </summary>
 	private static void Launch(GameObject a_target, Kind a_kind, Hashtable a_args)
 	{
+		Hashtable l_args = new Hashtable();
+		foreach (DictionaryEntry l_entry in a_args) {
+			l_args[((string)l_entry.Key).ToLower()] = l_entry.Value;
+		}
 		g_running.RemoveAll(l_tween => !l_tween);
-		g_running.FindAll(l_tween => l_tween.gameObject == a_target && l_tween.m_kind == a_kind).ForEach(l_tween => l_tween.End());
+		List<iTween> l_same = g_running.FindAll(l_tween => l_tween.gameObject == a_target && l_tween.m_kind == a_kind);
+		if (l_same.Exists(l_tween => l_tween.AsksFor(l_args))) {
+			return;
+		}
+		l_same.ForEach(l_tween => l_tween.End());
 		iTween l_new = a_target.AddComponent<iTween>();
 		l_new.m_kind = a_kind;
-		l_new.m_args = new Hashtable();
-		foreach (DictionaryEntry l_entry in a_args) {
-			l_new.m_args[((string)l_entry.Key).ToLower()] = l_entry.Value;
-		}
+		l_new.m_args = l_args;
 		l_new.m_lastRealtime = Time.realtimeSinceStartup;
 		l_new.m_fromPosition = a_target.transform.position;
 		AudioSource l_audio = a_target.GetComponent<AudioSource>();
 		l_new.m_fromValue = Kind.Audio == a_kind ? l_audio.volume : l_new.alpha;
 		l_new.m_fromPitch = Kind.Audio == a_kind ? l_audio.pitch : 0;
 		g_running.Add(l_new);
+	}
+
+	private bool AsksFor(Hashtable a_args)
+	{
+		foreach (DictionaryEntry l_entry in a_args) {
+			if (!Equals(m_args[l_entry.Key], l_entry.Value)) {
+				return false;
+			}
+		}
+		return m_args.Count == a_args.Count;
 	}
 
 	private float alpha
