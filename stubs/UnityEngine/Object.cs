@@ -85,8 +85,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string a_name)
 		{
 			name = a_name;
@@ -227,7 +225,7 @@ namespace UnityEngine
 		public void Invoke(string a_method, float a_seconds) { Engine.Invoke(this, a_method, a_seconds); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_parent;
 		internal readonly List<Transform> m_children = new List<Transform>();
@@ -280,8 +278,6 @@ namespace UnityEngine
 
 		public int childCount { get { return m_children.Count; } }
 
-		public Transform GetChild(int a_index) { return m_children[a_index]; }
-
 		/// <summary>
 		/// A direct child by its name.
 		/// </summary>
@@ -290,8 +286,6 @@ namespace UnityEngine
 		public Transform FindChild(string a_name) { return Find(a_name); }
 
 		public void LookAt(Transform a_target) { rotation = Quaternion.LookRotation(a_target.position - position); }
-
-		public IEnumerator GetEnumerator() { return m_children.GetEnumerator(); }
 	}
 
 	public sealed class Coroutine { }
