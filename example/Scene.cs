@@ -293,7 +293,7 @@ public static class Scene
 		l_pin.relativePinPosition = new Vector2(0.9f, 0.1f);
 		l_pin.theAnchor = l_anchor;
 		GamepadHighlight l_highlight = l_tray.AddComponent<GamepadHighlight>();
-		l_highlight.objectsToHighlight = new GameObject[] { l_help, l_power, l_musicIcon, l_soundIcon, l_splitIcon, l_brainIcon, l_charactersIcon };
+		l_highlight.objectsToHighlight = new GameObject[] { l_charactersIcon, l_brainIcon, l_splitIcon, l_soundIcon, l_musicIcon, l_power, l_help };
 		l_highlight.highlight = Make("Highlight", l_start).transform;
 		l_highlight.offset = new Vector3(0, 0, -0.1f);
 		SlideAnchor l_slide = l_tray.AddComponent<SlideAnchor>();
@@ -351,6 +351,7 @@ public static class Scene
 		l_look.head = Make("Head", l_chief, 0, 1.5f, 0).transform;
 		l_look.target = l_spotlight.transform;
 		GameObject l_boat = Make("Boat", null, 2, 0, 24);
+		l_boat.transform.rotation = Quaternion.Euler(0, 0, 10);
 		RockTheBoat l_rock = l_boat.AddComponent<RockTheBoat>();
 		l_rock.rockBy = new Vector3(0, 0, 5);
 		l_rock.dampenBy = 10;

@@ -38,6 +38,8 @@ public class ControlTests
 		Assert.Equal(6, l_animator.GetFloat(Literals.Speed), 2);
 		Assert.Equal(45, l_animator.GetFloat(Literals.Direction), 0);
 		Assert.Equal(225, l_animator.GetFloat(Literals.AngularSpeed), 0);
+		Game.Do("stick LEFT_STICK_Y -0.8", "wait 2", "stick LEFT_STICK_Y 0");
+		Assert.Equal(2.4f, l_animator.GetFloat(Literals.Speed), 2);
 		// The camera turned to face -x: forward is then left of the character.
 		Game.Get<SmoothFollowCharacter>("MainCamera").lookAtAngle = 270;
 		Game.Do("key w 2");
@@ -148,7 +150,7 @@ public class ControlTests
 		Game.Do("click 1152 648", "wait 1.2");
 		Game.Do(l_push);
 		Game.Do(l_push);
-		Assert.Equal("AIBrainIcon", Game.Find("Highlight").transform.parent.name);
+		Assert.Equal("PowerIcon", Game.Find("Highlight").transform.parent.name);
 	}
 
 	[Fact]

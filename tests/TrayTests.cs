@@ -34,15 +34,15 @@ public class TrayTests
 		GUITexture l_fader = Game.Get<GUITexture>("PauseFader");
 		ScaleAndPositionGUITexture l_marker = Game.Get<ScaleAndPositionGUITexture>("ModeMarker");
 		float l_x = l_marker.position.x;
-		Game.Do("wait 0.6", "click 1152 648", "wait 1.1", "pad BUTTON_DPAD_RIGHT");
+		Game.Do("wait 0.6", "click 1152 648", "wait 1.1", "pad BUTTON_DPAD_LEFT");
 		Near(At("EndPosition"), "Anchor");
 		Assert.True(GameManager.sharedInstance.gameIsPaused);
 		Assert.Equal(0.01f, Time.timeScale);
 		Assert.Equal(0.8f, l_fader.color.a, 3);
 		Assert.Equal(l_x, l_marker.position.x);
 		Game.Do("pad BUTTON_MENU", "wait 2.1");
-		// The D-pad wrapped the highlight to the last icon, which the menu button selected on closing.
-		Assert.Equal(1, Game.Get<IconValue>("CharactersIcon").currentValue);
+		// The D-pad moved the highlight to the AI brain icon, which the menu button selected on closing.
+		Assert.Equal(1, Game.Get<IconValue>("AIBrainIcon").currentValue);
 		Near(At("StartPosition"), "Anchor");
 		Assert.False(GameManager.sharedInstance.gameIsPaused);
 		Assert.Equal(1f, Time.timeScale);
@@ -53,8 +53,13 @@ public class TrayTests
 	public void ThePadMovesTheHighlightAndSelectsAndAClickHitsAnIcon()
 	{
 		Game.Launch();
-		Game.Do("wait 0.6", "click 1152 648", "wait 1.1", "pad BUTTON_DPAD_LEFT", "pad BUTTON_DPAD_LEFT", "pad BUTTON_DPAD_RIGHT", "stick AXIS_LS_X -1", "wait 0.1");
-		Assert.Equal("MusicIcon", Game.Find("Highlight").transform.parent.name);
+		Game.Do("wait 0.6", "click 1152 648", "wait 1.1");
+		Transform l_highlight = Game.Find("Highlight").transform;
+		float l_x = l_highlight.position.x;
+		Game.Do("pad BUTTON_DPAD_LEFT");
+		Assert.True(l_highlight.position.x < l_x);
+		Game.Do("pad BUTTON_DPAD_RIGHT", "pad BUTTON_DPAD_RIGHT", "pad BUTTON_DPAD_RIGHT", "stick AXIS_LS_X 1", "wait 0.1");
+		Assert.Equal("MusicIcon", l_highlight.parent.name);
 		Game.Do("pad BUTTON_O");
 		Assert.False(Shown("MusicIcon"));
 		Game.Do("click 684 540");
@@ -133,7 +138,10 @@ public class TrayTests
 		Assert.True(Vector3.Distance((At("Spotlight") - l_head.position).normalized, l_head.forward) < 0.01f);
 		Assert.InRange(l_light.range, 4, 6);
 		Assert.NotEqual(l_range, l_light.range);
-		Assert.NotEqual(0f, Game.Find("Boat").transform.eulerAngles.z);
+		Transform l_boat = Game.Find("Boat").transform;
+		float l_tilt = l_boat.eulerAngles.z;
+		Game.Do("wait 0.4");
+		Assert.NotEqual(l_tilt, l_boat.eulerAngles.z);
 		Assert.False(l_probe.fog);
 		Assert.True(RenderSettings.fog);
 		RenderSettings.fog = false;

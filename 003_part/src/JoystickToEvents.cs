@@ -79,7 +79,7 @@ public class JoystickToEvents : MonoBehaviour
 		}
         float h = stickHorizontal;
         float v = -stickVertical;
-        if (Mathf.Abs(h) < 0.05 && Mathf.Abs(v) < 0.5)
+        if (Mathf.Abs(h) < 0.05 && Mathf.Abs(v) < 0.05)
         {
 			// Player0 and Player1 use Unity's Horizontal/Vertical axes. Arrow keys give half speed
 			// unless LeftShift is held.
