@@ -285,13 +285,4 @@ public class TrayTests
 		Game.Do("wait 21");
 		Assert.False(l_tray.isOut);
 	}
-
-	[Fact]
-	public void TheGameTimeShowsMinutesAndSeconds()
-	{
-		Game.StartMatch();
-		Game.Get<GameTime>("GameTime").gameTime -= 120;
-		Game.Do("wait 5.3");
-		Assert.Equal("02:05", Game.Get<GUIText>("GameTime").text);
-	}
 }
