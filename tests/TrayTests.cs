@@ -5,7 +5,7 @@ using Xunit;
 public class TrayTests
 {
 	/// <summary>
-	/// Counts the Ping messages it takes and keeps the fog setting its camera renders with.
+	/// Counts the Ping and IconTrayWillClose messages it takes and keeps the fog setting its camera renders with.
 	/// </summary>
 	private class Probe : MonoBehaviour
 	{
@@ -13,6 +13,8 @@ public class TrayTests
 		public bool fog = true;
 
 		private void Ping() { count++; }
+
+		private void IconTrayWillClose() { count++; }
 
 		private void OnPreRender() { fog = RenderSettings.fog; }
 	}
@@ -72,6 +74,7 @@ public class TrayTests
 		Game.StartMatch();
 		AudioSource l_music = Game.Get<AudioSource>("Music");
 		Assert.True(l_music.isPlaying);
+		Assert.False(Game.Get<AudioSource>("SoundManager").mute);
 		Game.Do("wait 0.6", "click 1152 648", "wait 1.1", "click 828 540", "click 900 540", "click 1152 648", "wait 2.5", "move MainCharacter Coconut", "wait 0.1");
 		Assert.False(l_music.isPlaying);
 		Assert.Equal(0f, l_music.volume);
@@ -84,6 +87,11 @@ public class TrayTests
 		Assert.True(l_music.isPlaying);
 		Assert.Equal(0.8f, l_music.volume);
 		Assert.False(Game.Get<AudioSource>("SoundManager").mute);
+		// An icon without an off icon still switches and saves.
+		Game.Get<IconState>("SoundIcon").offIcon = null;
+		Game.Do("click 900 540");
+		Assert.True(Game.Get<AudioSource>("SoundManager").mute);
+		Assert.Equal(0, PlayerPrefs.GetInt("SetSoundStateToggleState", 1));
 	}
 
 	[Fact]
@@ -136,12 +144,20 @@ public class TrayTests
 		Assert.Equal(Vector3.forward, l_head.forward);
 		Game.Do("move Title Chief", "wait 1");
 		Assert.True(Vector3.Distance((At("Spotlight") - l_head.position).normalized, l_head.forward) < 0.01f);
+		Game.Do("move Title 30 10 0", "wait 1");
+		Assert.True(Vector3.Distance(Vector3.forward, l_head.forward) < 0.01f);
 		Assert.InRange(l_light.range, 4, 6);
 		Assert.NotEqual(l_range, l_light.range);
 		Transform l_boat = Game.Find("Boat").transform;
 		float l_tilt = l_boat.eulerAngles.z;
 		Game.Do("wait 0.4");
 		Assert.NotEqual(l_tilt, l_boat.eulerAngles.z);
+		// A boat that starts level rocks to both sides.
+		RockTheBoat l_dinghy = new GameObject("Dinghy").AddComponent<RockTheBoat>();
+		l_dinghy.rockBy = new Vector3(0, 0, 5);
+		l_dinghy.dampenBy = 10;
+		Game.Do("wait 1.25");
+		Assert.InRange(l_dinghy.transform.eulerAngles.z, 352, 359);
 		Assert.False(l_probe.fog);
 		Assert.True(RenderSettings.fog);
 		RenderSettings.fog = false;
@@ -261,7 +277,10 @@ public class TrayTests
 		Game.Launch();
 		string[] l_sheets = { "HelpSheet", "QuitSheet", "CoconutHutSheet", "StartGameSheet", "GameOverSheet", "EndGameSheet" };
 		Vector3[] l_home = System.Array.ConvertAll(l_sheets, At);
-		Game.Do("wait 0.6", "click 1152 648", "wait 1.1", "click 684 540", "wait 0.6");
+		// A second press while help still slides sends it back home.
+		Game.Do("wait 0.6", "click 1152 648", "wait 1.1", "click 684 540", "wait 0.2", "click 684 540", "wait 0.6");
+		Near(l_home[0], "HelpSheet");
+		Game.Do("click 684 540", "wait 0.6");
 		Near(l_home[0] + Vector3.up * -10, "HelpSheet");
 		Game.Do("click 756 540", "wait 0.6");
 		Near(l_home[0], "HelpSheet");
@@ -278,11 +297,15 @@ public class TrayTests
 	{
 		Game.Launch();
 		SlideAnchor l_tray = Game.Get<SlideAnchor>("Tray");
+		Probe l_probe = new GameObject("Closings").AddComponent<Probe>();
+		BRIRIBEXLocalMessenger.RegisterFor(l_probe.gameObject, Literals.IconTrayWillClose);
 		Game.Do("wait 0.6", "click 1152 648", "wait 1.1", "click 100 100", "wait 8.5");
 		Assert.True(l_tray.isOut);
 		Game.Do("wait 1.6", "click 1152 648", "wait 11");
 		Assert.True(l_tray.isOut);
 		Game.Do("wait 21");
 		Assert.False(l_tray.isOut);
+		// Each return tells of its close once.
+		Assert.Equal(2, l_probe.count);
 	}
 }

@@ -30,7 +30,9 @@ public class IconState : MonoBehaviour {
 	private void Hit() {
 		isActive = !isActive;	
 			
-		offIcon.gameObject.SetActive(!isActive);
+		if (offIcon) {
+			offIcon.gameObject.SetActive(!isActive);
+		}
 		
 		Hashtable ht = new Hashtable();
 		ht.Add(Literals.ToggleState, isActive);

@@ -26,6 +26,7 @@ public class LookAtTarget : MonoBehaviour
     void OnTriggerExit()
     {
         inTrigger = false;
+        lookAtTarget = false;
     }
 
     void LateUpdate()

@@ -25,19 +25,17 @@ public class RockTheBoat : MonoBehaviour
 	{
 		Vector3 newRotation = transform.rotation.eulerAngles;
 		newRotation.x = transform.rotation.eulerAngles.x + Time.deltaTime * dampenBy * direction.x;
-		// Euler angles are read back in 0–360, so a range that crosses 0 can wrap and flip
-		// direction early.
-		if (newRotation.x < originalRotation.x - rockBy.x || newRotation.x > originalRotation.x + rockBy.x)
+		if (Mathf.Abs(Mathf.DeltaAngle(originalRotation.x, newRotation.x)) > rockBy.x)
 		{
 			direction.x = -1.0f * direction.x;
 		}
 		newRotation.y = transform.rotation.eulerAngles.y + Time.deltaTime * dampenBy * direction.y;
-		if (newRotation.y < originalRotation.y - rockBy.y || newRotation.y > originalRotation.y + rockBy.y)
+		if (Mathf.Abs(Mathf.DeltaAngle(originalRotation.y, newRotation.y)) > rockBy.y)
 		{
 			direction.y = -1.0f * direction.y;
 		}
 		newRotation.z = transform.rotation.eulerAngles.z + Time.deltaTime * dampenBy * direction.z;
-		if (newRotation.z < originalRotation.z - rockBy.z || newRotation.z > originalRotation.z + rockBy.z)
+		if (Mathf.Abs(Mathf.DeltaAngle(originalRotation.z, newRotation.z)) > rockBy.z)
 		{
 			direction.z = -1.0f * direction.z;
 		}

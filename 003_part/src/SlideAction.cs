@@ -20,6 +20,16 @@ public class SlideAction : MonoBehaviour
 
 	private bool inoutState;
 
+	/// <summary>
+	/// Where the last slide ends, so a slide asked for while another runs starts from there.
+	/// </summary>
+	private Vector3 endPosition;
+
+	void Start()
+	{
+		endPosition = transform.position;
+	}
+
 	public void Action(Hashtable a_params)
 	{
 		inoutState = (bool)a_params[Literals.ToggleState];
@@ -40,9 +50,10 @@ public class SlideAction : MonoBehaviour
 			{
 				yield return null;
 			}
-			// The move is relative to the current position, so true and false calls must
+			// The move is relative to where the last slide ends, so true and false calls must
 			// alternate; two in a row in the same direction move it twice as far.
-			Vector3 newPosition = transform.position + moveBy;
+			Vector3 newPosition = endPosition + moveBy;
+			endPosition = newPosition;
 			Hashtable args = new Hashtable();
 			args.Add(iTween.Args.position, newPosition);
 			args.Add(iTween.Args.time, tweenOutBy);
@@ -56,7 +67,8 @@ public class SlideAction : MonoBehaviour
 			{
 				yield return null;
 			}
-			Vector3 newPosition = transform.position + (moveBy * -1f);
+			Vector3 newPosition = endPosition + (moveBy * -1f);
+			endPosition = newPosition;
 			Hashtable args = new Hashtable();
 			args.Add(iTween.Args.position, newPosition);
 			args.Add(iTween.Args.time, tweenInBy);

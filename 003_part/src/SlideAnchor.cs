@@ -106,9 +106,11 @@ public class SlideAnchor : MonoBehaviour {
 			RaycastHit hit;
 			if (Physics.Raycast(ray, out hit, theCamera.farClipPlane, layerMaskHUD)) {
 				if (Time.realtimeSinceStartup - lastClickTime > alwaysReturnTime) {
+					lastClickTime = Time.realtimeSinceStartup;
 					Slide();
 				}
 			} else {
+				lastClickTime = Time.realtimeSinceStartup;
 				Slide();
 			}
 		}

@@ -21,7 +21,8 @@ public class SoundManager : MonoBehaviour {
 	        BRIRIBEXLocalMessenger.RegisterFor(this.gameObject, Literals.SetSoundState);
 	        BRIRIBEXLocalMessenger.RegisterFor(this.gameObject, "StartRain");
 	        BRIRIBEXLocalMessenger.RegisterFor(this.gameObject, "StopRain");
-        	enabled = BRIRIBEXPreferences.GetBoolForKey(Literals.SetSoundState + Literals.ToggleState);
+			// With no stored preference, sound counts as enabled, as in Play.
+        	enabled = !BRIRIBEXPreferences.HasKey(Literals.SetSoundState + Literals.ToggleState) || BRIRIBEXPreferences.GetBoolForKey(Literals.SetSoundState + Literals.ToggleState);
 			g_audioSource.mute = !enabled;
 		}
 		// Set even without an AudioSource. The static Create methods need a started SoundManager

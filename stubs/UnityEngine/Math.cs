@@ -206,13 +206,15 @@ namespace UnityEngine
 		public static float Clamp(float v, float a_min, float a_max) { return Math.Max(a_min, Math.Min(a_max, v)); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0, 1); }
 
-		public static float LerpAngle(float a, float b, float t)
+		public static float LerpAngle(float a, float b, float t) { return a + DeltaAngle(a, b) * Clamp(t, 0, 1); }
+
+		/// <summary>
+		/// The turn from a_current to a_target, between -180 and 180 degrees.
+		/// </summary>
+		public static float DeltaAngle(float a_current, float a_target)
 		{
-			float l_delta = ((b - a) % 360 + 360) % 360;
-			if (l_delta > 180) {
-				l_delta -= 360;
-			}
-			return a + l_delta * Clamp(t, 0, 1);
+			float l_delta = ((a_target - a_current) % 360 + 360) % 360;
+			return l_delta > 180 ? l_delta - 360 : l_delta;
 		}
 
 		public static float PingPong(float t, float a_length)
