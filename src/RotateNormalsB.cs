@@ -1,7 +1,5 @@
 using System;
 
-using Boo.Lang.Runtime;
-
 using UnityEngine;
 
 [Serializable]
@@ -18,7 +16,7 @@ public class RotateNormalsB : MonoBehaviour
 
     public void Start()
     {
-        theMesh = ((Component)(object)this).GetComponent<MeshFilter>().mesh;
+        theMesh = GetComponent<MeshFilter>().mesh;
     }
 
     public void Update()
@@ -29,10 +27,9 @@ public class RotateNormalsB : MonoBehaviour
         // Scaling by deltaTime makes speed degrees per second, e.g. 100 at 50 fps turns 2 degrees
         // per frame.
         Quaternion quaternion = Quaternion.AngleAxis(Time.deltaTime * speed, Vector3.up);
-        for (int i = 0; i < ((Array)normals).Length; i = checked(i + 1))
+        for (int i = 0; i < normals.Length; i++)
         {
-            ref Vector3 reference = ref normals[RuntimeServices.NormalizeArrayIndex((Array)normals, i)];
-            reference = quaternion * normals[RuntimeServices.NormalizeArrayIndex((Array)normals, i)];
+            normals[i] = quaternion * normals[i];
         }
         theMesh.normals = normals;
     }
