@@ -28,10 +28,10 @@ public class SmoothFollowCharacter : MonoBehaviour
 	/// </summary>
 	public void Reset()
 	{
-		var _characterArr = GameObject.FindGameObjectWithTag(characterTag);
-		if(_characterArr)
+		var _character = GameObject.FindGameObjectWithTag(characterTag);
+		if(_character)
 		{
-			rotateTo = _characterArr.transform;
+			rotateTo = _character.transform;
 			// This looks for a child named "Target" under the tagged object.
 			target = rotateTo.FindChild("Target");
 		}
@@ -80,7 +80,7 @@ public class SmoothFollowCharacter : MonoBehaviour
 		transform.position -= currentRotation * Vector3.forward * distance;
 		
 		// Set the height of the camera
-		float zAngle = currentHeight;transform.position = new Vector3(transform.position.x,zAngle,transform.position.z);
+		transform.position = new Vector3(transform.position.x,currentHeight,transform.position.z);
 		
 		// Always look at the target
 		var _LookAtZ = transform.eulerAngles.z;
