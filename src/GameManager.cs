@@ -472,48 +472,48 @@ public class GameManager : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, OuyaSDK
 /// Unity's overloaded comparison.
 /// </summary>
 public class GameScore : UnityEngine.Object {
-	private string g_id;
-	private string g_name;
-	private int g_value;
+	private string m_id;
+	private string m_name;
+	private int m_value;
 
 	public GameScore() {
 	}
 
     public GameScore(string a_id, string a_name, int a_value) {
-		this.g_id = a_id;
-		this.g_name = a_name;
-		this.g_value = a_value;
+		this.m_id = a_id;
+		this.m_name = a_name;
+		this.m_value = a_value;
     }
 
     public string Name {
-        get { return g_name; }
+        get { return m_name; }
         set {
-			if (g_name == value) {
+			if (m_name == value) {
 				return;
 			}
 
-			g_name = value;
+			m_name = value;
         }
     }
 
     public int Value {
-        get { return g_value; }
+        get { return m_value; }
         set {
-			if (g_value == value) {
+			if (m_value == value) {
 				return;
 			}
 
-			g_value = value;
+			m_value = value;
         }
     }
 
     public string Id {
-        get { return g_id; }
+        get { return m_id; }
         set {
-			if (g_id == value) {
+			if (m_id == value) {
 				return;
 			}
-			g_id = value;
+			m_id = value;
         }
     }
 

@@ -3,16 +3,16 @@ using UnityEngine;
 
 public class MusicManager : MonoBehaviour
 {
-	private float g_savedVolume;
+	private float m_savedVolume;
 
-	private AudioSource g_audioSource;
+	private AudioSource m_audioSource;
 	
 	void Awake()
 	{
-		g_audioSource = gameObject.GetComponent<AudioSource>();
+		m_audioSource = gameObject.GetComponent<AudioSource>();
 		// Keeps the volume set in the editor so it can be restored when the music is turned back
 		// on.
-		g_savedVolume = g_audioSource.volume;
+		m_savedVolume = m_audioSource.volume;
 		BRIRIBEXLocalMessenger.RegisterFor(gameObject, Literals.SetMusicState);
 	}
 
@@ -38,21 +38,21 @@ public class MusicManager : MonoBehaviour
 	{
 		if (a_state)
 		{
-			g_audioSource.volume = g_savedVolume;
+			m_audioSource.volume = m_savedVolume;
 		}
 		else
 		{
-			g_audioSource.volume = 0;
+			m_audioSource.volume = 0;
 		}
 		// Turning the music off stops playback, and turning it on restarts the track from the
 		// start.
-		if (g_audioSource.volume > 0)
+		if (m_audioSource.volume > 0)
 		{
-			g_audioSource.Play();
+			m_audioSource.Play();
 		}
 		else
 		{
-			g_audioSource.Stop();
+			m_audioSource.Stop();
 		}
 	}
 }

@@ -11,19 +11,19 @@ public class SoundManager : MonoBehaviour {
 	/// </summary>
 	public AudioListener	theSceneAudioListener;
 	
-	AudioSource 			g_audioSource;
+	AudioSource 			m_audioSource;
 	static private SoundManager sharedInstance;
 
 	void Start () {
 		bool enabled = false;
-		g_audioSource = this.gameObject.GetComponent<AudioSource>();
-		if (g_audioSource) {
+		m_audioSource = this.gameObject.GetComponent<AudioSource>();
+		if (m_audioSource) {
 	        BRIRIBEXLocalMessenger.RegisterFor(this.gameObject, Literals.SetSoundState);
 	        BRIRIBEXLocalMessenger.RegisterFor(this.gameObject, "StartRain");
 	        BRIRIBEXLocalMessenger.RegisterFor(this.gameObject, "StopRain");
 			// With no stored preference, sound counts as enabled, as in Play.
         	enabled = !BRIRIBEXPreferences.HasKey(Literals.SetSoundState + Literals.ToggleState) || BRIRIBEXPreferences.GetBoolForKey(Literals.SetSoundState + Literals.ToggleState);
-			g_audioSource.mute = !enabled;
+			m_audioSource.mute = !enabled;
 		}
 		// Set even without an AudioSource. The static Create methods need a started SoundManager
 		// in the scene.
@@ -31,23 +31,23 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	void SetSoundState(Hashtable a_params) {
-		if (g_audioSource) {
+		if (m_audioSource) {
 			// Params must hold a bool under ToggleState, or the cast throws.
 			bool enabled = (bool)a_params[Literals.ToggleState];
-			g_audioSource.mute = !enabled;
+			m_audioSource.mute = !enabled;
 		}
 	}	
 		
 	void StartRain(Hashtable a_args) {
 		// Stopping first keeps an unfinished fade from competing with the new one. Fades to volume
 		// 0.25 at pitch 1 over 1 s.
-		iTween.Stop(g_audioSource.gameObject);
-		iTween.AudioTo(g_audioSource.gameObject, 0.25F, 1.0F, 1.0F);
+		iTween.Stop(m_audioSource.gameObject);
+		iTween.AudioTo(m_audioSource.gameObject, 0.25F, 1.0F, 1.0F);
 	}
 		
 	void StopRain(Hashtable a_args) {
-		iTween.Stop(g_audioSource.gameObject);
-		iTween.AudioTo(g_audioSource.gameObject, 0.0F, 1.0F, 1.0F);
+		iTween.Stop(m_audioSource.gameObject);
+		iTween.AudioTo(m_audioSource.gameObject, 0.0F, 1.0F, 1.0F);
 	}
 
 	// create a one-shot
