@@ -27,9 +27,9 @@ public class GamepadItem : MonoBehaviour {
 		SetControllerIndex(ht);
 	}
 	
-	void SetControllerIndex(Hashtable l_params) {
+	void SetControllerIndex(Hashtable a_params) {
 		// Cast to int; the index doubles as an array index into the texture sets.
-		int	l_controllerIndex = (int) l_params[BRIRIBEXLiterals.kControllerIndex];
+		int	l_controllerIndex = (int) a_params[BRIRIBEXLiterals.kControllerIndex];
 		
 		if (guiTexture) {
 			// 0 is used here as "no controller", restoring the saved texture.

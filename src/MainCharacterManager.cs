@@ -179,11 +179,11 @@ public class MainCharacterManager : MonoBehaviour
     }
 
     [RPC]
-	private void ShowDestroyedEffect(Vector3 l_position)
+	private void ShowDestroyedEffect(Vector3 a_position)
 	{
 		if (destroyedEffect)
 		{
-			Transform dEffect = (Transform)Instantiate(destroyedEffect, l_position, Quaternion.identity);
+			Transform dEffect = (Transform)Instantiate(destroyedEffect, a_position, Quaternion.identity);
 			dEffect.parent = PickupManager.sharedInstance.transform;
 			// The effect is parented under the pickup manager and removed after 5 seconds.
 			Destroy(dEffect.gameObject, 5);

@@ -22,8 +22,8 @@ public class SpotlightManager : MonoBehaviour {
         StartCoroutine(CheckForNearest());
 	}
 
-	void AIBrain(Hashtable l_params) {
-		int brain = (int)l_params[Literals.IntValue];
+	void AIBrain(Hashtable a_params) {
+		int brain = (int)a_params[Literals.IntValue];
 		checkSeconds = defaultCheckSeconds - 2*brain;
 	}
 	
