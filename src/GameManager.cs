@@ -145,8 +145,8 @@ public class GameManager : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, OuyaSDK
 	{
         // Without the OUYA game object the SDK listeners cannot work, so the first scene is loaded
         // instead.
-        var gameObject = GameObject.Find(typeof(OuyaGameObject).ToString());
-        if (null == gameObject)
+        var ouyaGameObject = GameObject.Find(typeof(OuyaGameObject).ToString());
+        if (null == ouyaGameObject)
 
         {
             Application.LoadLevel(0);

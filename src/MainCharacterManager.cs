@@ -62,17 +62,17 @@ public class MainCharacterManager : MonoBehaviour
 			if (theHutManager)
 			{
 				// save this score to show paired with this player's name
-				int finalWeight = theCharacterStats.coconutsInBasket + theCharacterStats.wetCoconutsInBasket;
+				int coconutCount = theCharacterStats.coconutsInBasket + theCharacterStats.wetCoconutsInBasket;
 				PlayerScore message = new PlayerScore();
 				// Credits the hut owner's character ID, which may not be this character's.
 				message.characterID = theHutManager.theCharacterStats.characterID;
-				message.addToScore = finalWeight;
+				message.addToScore = coconutCount;
 				theCharacterStats.theGameManager.SendMessage(Literals.AddToScore, message);
 				message = null;
 				
 				// The drop sound plays only when something is delivered, and only if the saved
 				// sound toggle is on or was never set.
-				if (finalWeight > 0)
+				if (coconutCount > 0)
 				{
 					GameObject dropCoconutsSound = theHutManager.dropCoconutsSound;
 					if (dropCoconutsSound)
@@ -88,7 +88,7 @@ public class MainCharacterManager : MonoBehaviour
 						}
 					}
 				}
-				DropCoconuts(finalWeight, other.transform);
+				DropCoconuts(coconutCount, other.transform);
                 // Resets the basket display to 0 after every hut visit.
                 DoShowBasketCount(0);
 			}

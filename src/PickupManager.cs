@@ -78,9 +78,9 @@ public class PickupManager : MonoBehaviour
 	/// </summary>
 	public static GameObject NearestForCapacity(GameObject a_gameObject, int a_capacity)
     {
-        float minDist = float.PositiveInfinity;
+        float distance = float.PositiveInfinity;
         float bestDist = float.PositiveInfinity;
-        GameObject nearestEnemy = null;
+        GameObject nearestCoconut = null;
         Vector3 position = a_gameObject.transform.position;
         foreach (GameObject go in availablePickups)
         {
@@ -99,16 +99,16 @@ public class PickupManager : MonoBehaviour
                 }
                 if (theCoconutValue <= a_capacity)
                 {
-                    minDist = Vector3.Distance(position, go.transform.position);
-                    if (minDist < bestDist)
+                    distance = Vector3.Distance(position, go.transform.position);
+                    if (distance < bestDist)
                     {
-                        bestDist = minDist;
-                        nearestEnemy = go;
+                        bestDist = distance;
+                        nearestCoconut = go;
                     }
                 }
             }
         }
-        return nearestEnemy;
+        return nearestCoconut;
     }
 
 	void Start()
