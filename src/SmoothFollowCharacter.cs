@@ -18,7 +18,7 @@ public class SmoothFollowCharacter : MonoBehaviour
 	{
 		if(characterTag == string.Empty)
 		{
-			characterTag = "MainCharacter";
+			characterTag = Literals.MainCharacter;
 		}
 		Reset();
 	}
